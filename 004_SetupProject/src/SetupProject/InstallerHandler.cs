@@ -1,0 +1,216 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.ServiceProcess;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ObbeLia;
+using LicenseManager = ObbeLia.LicenseManager;
+
+namespace SelraZo
+{
+	[RunInstaller(true)]
+	public class InstallerHandler : System.Configuration.Install.Installer
+	{
+		private System.ComponentModel.IContainer components;
+        private Common.Product product=new Common.Product(Common.ProductType.PreviewService);
+		
+		private static string ServiceName = "QuarkIndexingService";
+		private static int timeoutMilliseconds = 2000;
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if( components != null ) 
+					components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+		
+		#region Component Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+		}
+		#endregion
+
+		public InstallerHandler()
+		{
+			InitializeComponent();
+            LicenseManager.SetProductType(Common.ProductType.PreviewService);
+		}
+
+		public static void StartService() 
+		{
+			ServiceController seviceControllerObj = new ServiceController(ServiceName);
+
+			try 
+			{
+				TimeSpan timeoutSeconds = TimeSpan.FromMilliseconds(timeoutMilliseconds);
+				seviceControllerObj.Start();
+				seviceControllerObj.WaitForStatus(ServiceControllerStatus.Running, timeoutSeconds);
+			}
+			catch(Exception ex) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);
+			}
+				
+		}
+
+		public static void StopService() 
+		{
+			ServiceController seviceControllerObj = new ServiceController(ServiceName);
+			try 
+			{
+				TimeSpan timeoutSeconds = TimeSpan.FromMilliseconds(timeoutMilliseconds);
+				seviceControllerObj.Stop();
+				seviceControllerObj.WaitForStatus(ServiceControllerStatus.Stopped, timeoutSeconds);
+			}
+			catch(Exception ex) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);
+			}		
+		}
+
+		public override void Install(IDictionary stateSaver)
+		{
+			try
+			{
+				base.Install(stateSaver);
+
+				this.ReInstallQuarkFilter();
+				StartService();
+				SetRegistryKey();
+                ShowRegisterWindow();
+			}
+			catch(System.Exception ex ) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);	
+			}
+		}
+
+		private void SetRegistryKey()
+		{
+			string path=@"SOFTWARE\Microsoft\Preview";
+			object regvalue=SystemManager.GetRegistrySubKeyValue(path,LicenseManager.ProductLicense.CLSID);
+			if(regvalue==null || (regvalue is string && string.IsNullOrEmpty(((string)regvalue))))
+			{
+				string date=DateTime.Now.ToString("ddMMyyyyHHMMdd");
+				SystemManager.ADDRegistrySubKeyValue(path,
+					LicenseManager.ProductLicense.CLSID,date);
+			}
+		}
+
+		private void ReInstallQuarkFilter() 
+		{
+			//First do un-install for any prevoius instaltion
+			Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);	
+
+			Process seviceControllerObj=new Process();
+			try 
+			{
+				seviceControllerObj.StartInfo.FileName="regsvr32";
+				seviceControllerObj.StartInfo.Arguments="/u /s QuarkFilter.dll";
+				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				seviceControllerObj.Start();
+				seviceControllerObj.WaitForExit();
+			}catch(Exception ex) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);
+			}		
+
+			try 
+			{
+				seviceControllerObj.StartInfo.FileName="regsvr32";
+				seviceControllerObj.StartInfo.Arguments="/s QuarkFilter.dll";
+				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				seviceControllerObj.Start();
+				seviceControllerObj.WaitForExit();
+			}catch(Exception ex) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);
+			}
+		}
+
+		private void UnInstallQuarkFilter() 
+		{
+			//Unregister Indexing Service Plugins For Quark
+			try 
+			{
+				Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);	
+			
+				Process seviceControllerObj=new Process();
+				seviceControllerObj.StartInfo.FileName="regsvr32";
+				seviceControllerObj.StartInfo.Arguments= " /u /s QuarkFilter.dll";
+				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				seviceControllerObj.Start();
+				seviceControllerObj.WaitForExit();
+			}
+			catch(Exception ex) 
+			{
+				MessageBox.Show(ex.Message, ServiceName);
+			}
+
+		}
+
+		protected override void OnAfterInstall(IDictionary savedState)
+		{
+			base.OnAfterInstall (savedState);
+		}   
+  
+		public override void Uninstall(IDictionary savedState)
+		{
+			try
+			{
+                base.Uninstall(savedState);
+
+				UnInstallQuarkFilter();
+
+				if(!this.UnRegisterProduct())
+				{
+					throw new InstallException("Failed to uninstall Windows Quark File Search and Indexing service");
+				}
+			}
+			catch(System.Exception ex ) 
+			{
+				MessageBox.Show(ex.Message,ServiceName);	
+			}
+		}
+		private bool UnRegisterProduct()
+		{
+			bool isUnregister=true;
+			if(LicenseManager.ProductLicense.mode==LicenseMode.Full)
+			{
+				isUnregister=LicenseManager.UnRegisterProduct();
+			}
+			return isUnregister;
+		}
+		public void ShowRegisterWindow()
+		{
+            try
+            {
+                Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+
+                Process seviceControllerObj = new Process();
+                seviceControllerObj.StartInfo.FileName = "ConfigureLicense.exe";
+                seviceControllerObj.StartInfo.Arguments = "-n";
+                seviceControllerObj.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                seviceControllerObj.Start();
+                seviceControllerObj.WaitForExit();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString(), product.PRODUCTNAME);
+            }
+
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace ObbeLia
+{
+    using Common;
+
+    public enum LicenseMode
+    {
+        LICENSED,
+        TRIAL,
+        EXPIRED,
+        INVALID
+    }
+}
