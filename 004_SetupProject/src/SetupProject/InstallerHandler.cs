@@ -187,7 +187,7 @@ namespace SelraZo
 		private bool UnRegisterProduct()
 		{
 			bool isUnregister=true;
-			if(LicenseManager.ProductLicense.mode==LicenseMode.Full)
+			if(LicenseManager.ProductLicense.mode==LicenseMode.LICENSED)
 			{
 				isUnregister=LicenseManager.UnRegisterProduct();
 			}

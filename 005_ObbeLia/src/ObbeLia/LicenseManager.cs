@@ -21,7 +21,7 @@ namespace ObbeLia
         private static double TrialPeriod = 7.0;
         private static GarvaTia.GarvaTia LicenseWS;
         public static string errorString = "";
-        private static ProductType _productType = ProductType.UNDEFINED;
+        private static ProductType _productType = ProductType.INVALID;
         private static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"AlroVia\Preview");
         private static AlroViaLicense productLicense;
 
@@ -62,7 +62,7 @@ namespace ObbeLia
         {
             get
             {
-                if (_productType == ProductType.UNDEFINED)
+                if (_productType == ProductType.INVALID)
                 {
                     throw new Exception("Invalid product Type");
                 }

@@ -93,7 +93,7 @@ namespace QPreviewControl
 
             this.OutLookCall = isOutLook;
             this.FilePath = filePath;
-            LicenseManager.SetProductType(ProductType.ADOVIEWQuark);
+            LicenseManager.SetProductType(ProductType.QUARK);
 
             UnRegLicensePanel.Child = unreg;
             unreg.UnRegisterCompleted += unRegisterProduct_UnRegisterCompleted;
@@ -477,13 +477,13 @@ namespace QPreviewControl
         bool ValidateLicence()
         {
             bool isValid = true;
-            if ((LicenseManager.ProductLicense.mode == LicenseMode.UnRegistered || LicenseManager.ProductLicense.mode == LicenseMode.Expired))
+            if ((LicenseManager.ProductLicense.mode == LicenseMode.INVALID || LicenseManager.ProductLicense.mode == LicenseMode.EXPIRED))
             {
                 Expired = true;
                 return false;
             }
 
-            if (LicenseManager.ProductLicense.mode == LicenseMode.Trial)
+            if (LicenseManager.ProductLicense.mode == LicenseMode.TRIAL)
             {
                 switch (LicenseManager.TrialDaysLeft)
                 {
@@ -530,7 +530,7 @@ namespace QPreviewControl
             UnRegLicensePanel.Visibility = Visibility.Hidden;
             RegLicensePanel.Visibility = Visibility.Hidden;
              SemiTransparentpanel.Visibility = Visibility.Hidden;
-            if (LicenseManager.ProductLicense.mode == LicenseMode.Registered)
+            if (LicenseManager.ProductLicense.mode == LicenseMode.LICENSED)
             {
                 registeredPanel.Visibility = Visibility.Visible;
                 trialPanel.Visibility = Visibility.Hidden;
@@ -545,7 +545,7 @@ namespace QPreviewControl
                 registerPanel.Visibility = Visibility.Visible;
                 lblCreated.IsEnabled = false;
                 pnlAlways.IsEnabled = false;
-                if (LicenseManager.ProductLicense.mode == LicenseMode.Trial)
+                if (LicenseManager.ProductLicense.mode == LicenseMode.TRIAL)
                 {
                     pnlAlways.IsEnabled = true;
                 }
@@ -911,7 +911,7 @@ namespace QPreviewControl
                     imgLayout = new Image();
                     imgLayout.Height = 20;
                     imgLayout.Width = 20;
-                    imgLayout.Source = imageHelper.LAYOUT_ICON;
+                    imgLayout.Source = imageHelper.l;
                     imgLayout.Margin = new Thickness(2);
                     imgLayout.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -961,7 +961,7 @@ namespace QPreviewControl
                     imgParaStyle = new Image();
                     imgParaStyle.Height = 20;
                     imgParaStyle.Width = 20;
-                    imgParaStyle.Source = imageHelper.PARA_STYLE_ICON;
+                    imgParaStyle.Source = imageHelper.p;
                     imgParaStyle.Margin = new Thickness(2);
                     imgParaStyle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblParaStyle = new TextBlock();
@@ -1009,7 +1009,7 @@ namespace QPreviewControl
                     imgFont = new Image();
                     imgFont.Height = 20;
                     imgFont.Width = 20;
-                    imgFont.Source = imageHelper.FONT_ICON;
+                    imgFont.Source = imageHelper.f;
                     imgFont.Margin = new Thickness(2);
                     imgFont.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblFont = new TextBlock();
@@ -1056,7 +1056,7 @@ namespace QPreviewControl
                     imgCharStyle = new Image();
                     imgCharStyle.Height = 20;
                     imgCharStyle.Width = 20;
-                    imgCharStyle.Source = imageHelper.CHAR_STYLE_ICON;
+                    imgCharStyle.Source = imageHelper.c;
                     imgCharStyle.Margin = new Thickness(2);
                     imgCharStyle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblCharStyle = new TextBlock();

@@ -31,7 +31,7 @@ namespace ConfigureLicense
         {
             InitializeComponent();
 
-            LicenseManager.SetProductType(Common.ProductType.ADO);
+            LicenseManager.SetProductType(Common.ProductType.QUARK);
 
             textBox1.MaxLength = 5;
             textBox2.MaxLength = 5;
@@ -50,7 +50,7 @@ namespace ConfigureLicense
         {
             if (LicenseManager.ProductLicense.mode == LicenseMode.TRIAL)
             {
-                if (LicenseManager.ProductLicense.mode == LicenseMode.REGISTERED && !string.IsNullOrEmpty(LicenseManager.ProductLicense.Key) && LicenseManager.ProductLicense.Key.Length == 29)
+                if (LicenseManager.ProductLicense.mode == LicenseMode.LICENSED && !string.IsNullOrEmpty(LicenseManager.ProductLicense.Key) && LicenseManager.ProductLicense.Key.Length == 29)
                 {
                     string[] arrLicenseKey = LicenseManager.ProductLicense.Key.Split('-');
                     textBox1.Text = arrLicenseKey[0];
@@ -72,7 +72,7 @@ namespace ConfigureLicense
                 }
             }
 
-            if (LicenseManager.ProductLicense.mode == LicenseMode.REGISTERED)
+            if (LicenseManager.ProductLicense.mode == LicenseMode.LICENSED)
             {
                 MessageBox.Show(this, "ADOVIEW for Quark document is already registered.", "ADOVIEW");
                 Close();
@@ -250,7 +250,7 @@ namespace ConfigureLicense
         {
             if (rdRegister.IsChecked == true)
             {
-                LicenseManager.SetLicenseMode(LicenseMode.REGISTERED);
+                LicenseManager.SetLicenseMode(LicenseMode.LICENSED);
                 string keycComb = "";
                 keycComb = keycComb + textBox1.Text + "-";
                 keycComb = keycComb + textBox2.Text + "-";
@@ -299,7 +299,7 @@ namespace ConfigureLicense
         private void rdTrial_Checked(object sender, RoutedEventArgs e)
         {
             EnableDisableText(false);
-            if (LicenseManager.ProductLicense.mode == LicenseMode.TRIAL || LicenseManager.ProductLicense.mode == LicenseMode.REGISTERED)
+            if (LicenseManager.ProductLicense.mode == LicenseMode.TRIAL || LicenseManager.ProductLicense.mode == LicenseMode.LICENSED)
             {
                 btnContinue.IsEnabled = true;
             }

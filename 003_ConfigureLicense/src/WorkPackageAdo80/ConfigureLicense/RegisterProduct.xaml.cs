@@ -22,7 +22,7 @@ namespace ConfigureLicense
         public RegisterProduct()
         {
             InitializeComponent();
-            LicenseManager.SetProductType(Common.ProductType.ADO);
+            LicenseManager.SetProductType(Common.ProductType.QUARK);
             kPart1.MaxLength = 5;
             kPart2.MaxLength = 5;
             kPart3.MaxLength = 5;
@@ -182,7 +182,7 @@ namespace ConfigureLicense
 
         private void SetLicenseDetails()
         {
-            LicenseManager.SetLicenseMode(LicenseMode.REGISTERED);
+            LicenseManager.SetLicenseMode(LicenseMode.LICENSED);
             string keycComb = "";
             keycComb = keycComb + kPart1.Text + "-";
             keycComb = keycComb + kPart2.Text + "-";

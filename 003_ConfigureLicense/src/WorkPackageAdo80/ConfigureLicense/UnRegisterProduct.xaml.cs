@@ -42,7 +42,7 @@ namespace ConfigureLicense
         public UnRegisterProduct()
         {
             InitializeComponent();
-            LicenseManager.SetProductType(Common.ProductType.ADO);
+            LicenseManager.SetProductType(Common.ProductType.QUARK);
             _synchronizationContext = SynchronizationContext.Current;
         }
 

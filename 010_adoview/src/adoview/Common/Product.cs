@@ -30,6 +30,7 @@ namespace Common
         INDESIGN,
         QUARK,
         INVALID,
+        PreviewService,
     }
 
     public class Product
@@ -68,6 +69,11 @@ namespace Common
                             CLSID = QuarkPreview.QuarkPreviewCLSID;
                             break;
                         }
+                    case ProductType.PreviewService:
+                        {
+                            CLSID = QuarkFileSearchIndexing.QuarkFileSearchCLSID;
+                            break;
+                        }
                 }
                 return CLSID;
             }
@@ -92,6 +98,11 @@ namespace Common
                     case ProductType.QUARK:
                         {
                             productCode = QuarkPreview.QuarkPreviewProductCode;
+                            break;
+                        }
+                    case ProductType.PreviewService:
+                        {
+                            productCode = QuarkFileSearchIndexing.QuarkFileSearchProductCode;
                             break;
                         }
                 }
@@ -120,6 +131,11 @@ namespace Common
                             productId = QuarkPreview.QuarkPreviewProductID;
                             break;
                         }
+                    case ProductType.PreviewService:
+                        {
+                            productId = QuarkFileSearchIndexing.QuarkFileSearchProductID;
+                            break;
+                        }
                 }
                 return productId;
             }
@@ -146,8 +162,39 @@ namespace Common
                             productDesc = QuarkPreview.QuarkPreviewProductDesc;
                             break;
                         }
+                    case ProductType.PreviewService:
+                        {
+                            productDesc = QuarkFileSearchIndexing.QuarkFileSearchProductDesc;
+                            break;
+                        }
                 }
                 return productDesc;
+            }
+        }
+
+        /// <summary>
+        /// This Property returns the Product Name of 
+        /// the Product passed through the Constructor
+        /// </summary>
+        public string PRODUCTNAME
+        {
+            get
+            {
+                string productName = "";
+                switch (productType)
+                {
+                    case ProductType.QUARK:
+                        {
+                            productName = Constant.PRODUCTNAME;
+                            break;
+                        }
+                    case ProductType.PreviewService:
+                        {
+                            productName = QuarkFileSearchIndexing.PRODUCTNAME;
+                            break;
+                        }
+                }
+                return productName;
             }
         }
 

@@ -66,7 +66,7 @@ namespace AlriTo
 
                     Process p = new Process();
                     string arguments = "/x{" + cmdLineToUninstall.Split("/".ToCharArray())[1].Split("I{".ToCharArray())[2] + " /qn";
-                    p.StartInfo.FileName = cmdLineToUninstall.Split("/".ToCharArray())[0];
+                    p.StartInfo.FileName = cmdLineToUninstall.Split("/".ToCharArray())[0].Trim();
                     p.StartInfo.Arguments = arguments;
                     p.StartInfo.CreateNoWindow = false;
                     p.StartInfo.UseShellExecute = false;

@@ -76,7 +76,7 @@ namespace QUARKPreRequsite
 
                     Process pProc = new Process();
                     string strArg = "/x{" + strProductCode.Split("/".ToCharArray())[1].Split("I{".ToCharArray())[2] + " /qn";
-                    pProc.StartInfo.FileName = strProductCode.Split("/".ToCharArray())[0];
+                    pProc.StartInfo.FileName = strProductCode.Split("/".ToCharArray())[0].Trim();
                     pProc.StartInfo.Arguments = strArg;
                     pProc.StartInfo.CreateNoWindow = false;
                     pProc.StartInfo.UseShellExecute = false;
