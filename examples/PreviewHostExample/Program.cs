@@ -12,19 +12,25 @@ namespace PreviewHostExample
         [STAThread]
         static void Main(string[] args)
         {
-            Window window = new Window();
-            window.Title = "ADOVIEW";
-            window.Width = 800;
-            window.Height = 600;
-            QPreviewControl.QPreviewControl preview = new QPreviewControl.QPreviewControl(args[0], false);
-            window.Content = preview;
-            window.Loaded += (sender, e) =>
+            Application application = new Application();
+            // The control is made once the application runs: its licence screens keep the dispatcher's SynchronizationContext
+            application.Startup += (s, startup) =>
             {
-                preview.ParentWinActualHeight = (int)window.ActualHeight;
-                preview.ParentWinActualWidth = (int)window.ActualWidth;
-                preview.RunBackGroundProcess();
+                Window window = new Window();
+                window.Title = "ADOVIEW";
+                window.Width = 800;
+                window.Height = 600;
+                QPreviewControl.QPreviewControl preview = new QPreviewControl.QPreviewControl(args[0], false);
+                window.Content = preview;
+                window.Loaded += (sender, e) =>
+                {
+                    preview.ParentWinActualHeight = (int)window.ActualHeight;
+                    preview.ParentWinActualWidth = (int)window.ActualWidth;
+                    preview.RunBackGroundProcess();
+                };
+                window.Show();
             };
-            new Application().Run(window);
+            application.Run();
         }
     }
 }
