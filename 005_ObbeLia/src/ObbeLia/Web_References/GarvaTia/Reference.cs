@@ -137,19 +137,8 @@ namespace GarvaTia {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public partial class DoRegisterCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
-        private object[] results;
-        
-        internal DoRegisterCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+        internal DoRegisterCompletedEventArgs(System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public MRegisterResponse Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((MRegisterResponse)(this.results[0]));
-            }
         }
     }
     
@@ -157,19 +146,8 @@ namespace GarvaTia {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     public partial class DoUnRegisterCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
-        private object[] results;
-        
-        internal DoUnRegisterCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+        internal DoUnRegisterCompletedEventArgs(System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public MUnRegisterResponse Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((MUnRegisterResponse)(this.results[0]));
-            }
         }
     }
 }
