@@ -75,7 +75,7 @@ namespace QuarkPreviewHandler
                         doc.XmlResolver = null;
                         doc.Load(sourceFilePath);
                         SetFileNameAndSize(filePath);                    
-                        QuarkFileInfo.fileName = sourceFilePath.Substring(sourceFilePath.LastIndexOf('\\') + 1);
+                        QuarkFileInfo.fileName = System.IO.Path.GetFileName(filePath);
                         XmlNodeList docVersion = doc.GetElementsByTagName("DocVersion");
                         if (!string.IsNullOrEmpty(docVersion[0].InnerText))
                         {
@@ -137,7 +137,7 @@ namespace QuarkPreviewHandler
             {
                 MessageBox.Show(ex.ToString());
             }
-            return quarkFileInfo;
+            return QuarkFileInfo;
         }
 
         public void SetFileNameAndSize(string filePath)
