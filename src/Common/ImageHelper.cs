@@ -46,10 +46,10 @@ namespace Common
             return new BitmapImage(imageFileUrl);
         }
 
-        public BitmapImage c = GetImageFile("Images/char.png");
-        public BitmapImage f = GetImageFile("Images/font.png");
-        public BitmapImage p = GetImageFile("Images/para.png");
-        public BitmapImage l = GetImageFile("Images/layout.png");
+        public BitmapImage CHAR_STYLE_ICON = GetImageFile("Images/char.png");
+        public BitmapImage FONT_ICON = GetImageFile("Images/font.png");
+        public BitmapImage PARA_STYLE_ICON = GetImageFile("Images/para.png");
+        public BitmapImage LAYOUT_ICON = GetImageFile("Images/layout.png");
         public BitmapImage OPEN_TYPE_FONT = GetImageFile("Images/Font_Open_Type.png");
         public BitmapImage TRUE_TYPE_FONT = GetImageFile("Images/Font_true_type.png");
         public BitmapImage SUCESS_ICON = GetImageFile("Images/Check_icon.png");

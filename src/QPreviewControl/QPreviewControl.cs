@@ -911,7 +911,7 @@ namespace QPreviewControl
                     imgLayout = new Image();
                     imgLayout.Height = 20;
                     imgLayout.Width = 20;
-                    imgLayout.Source = imageHelper.l;
+                    imgLayout.Source = imageHelper.LAYOUT_ICON;
                     imgLayout.Margin = new Thickness(2);
                     imgLayout.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -961,7 +961,7 @@ namespace QPreviewControl
                     imgParaStyle = new Image();
                     imgParaStyle.Height = 20;
                     imgParaStyle.Width = 20;
-                    imgParaStyle.Source = imageHelper.p;
+                    imgParaStyle.Source = imageHelper.PARA_STYLE_ICON;
                     imgParaStyle.Margin = new Thickness(2);
                     imgParaStyle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblParaStyle = new TextBlock();
@@ -1009,7 +1009,7 @@ namespace QPreviewControl
                     imgFont = new Image();
                     imgFont.Height = 20;
                     imgFont.Width = 20;
-                    imgFont.Source = imageHelper.f;
+                    imgFont.Source = imageHelper.FONT_ICON;
                     imgFont.Margin = new Thickness(2);
                     imgFont.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblFont = new TextBlock();
@@ -1056,7 +1056,7 @@ namespace QPreviewControl
                     imgCharStyle = new Image();
                     imgCharStyle.Height = 20;
                     imgCharStyle.Width = 20;
-                    imgCharStyle.Source = imageHelper.c;
+                    imgCharStyle.Source = imageHelper.CHAR_STYLE_ICON;
                     imgCharStyle.Margin = new Thickness(2);
                     imgCharStyle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblCharStyle = new TextBlock();
