@@ -50,13 +50,13 @@ namespace SelraZo
 
 		public static void StartService() 
 		{
-			ServiceController seviceControllerObj = new ServiceController(ServiceName);
+			ServiceController serviceController = new ServiceController(ServiceName);
 
 			try 
 			{
-				TimeSpan timeoutSeconds = TimeSpan.FromMilliseconds(timeoutMilliseconds);
-				seviceControllerObj.Start();
-				seviceControllerObj.WaitForStatus(ServiceControllerStatus.Running, timeoutSeconds);
+				TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
+				serviceController.Start();
+				serviceController.WaitForStatus(ServiceControllerStatus.Running, timeout);
 			}
 			catch(Exception ex) 
 			{
@@ -67,12 +67,12 @@ namespace SelraZo
 
 		public static void StopService() 
 		{
-			ServiceController seviceControllerObj = new ServiceController(ServiceName);
+			ServiceController serviceController = new ServiceController(ServiceName);
 			try 
 			{
-				TimeSpan timeoutSeconds = TimeSpan.FromMilliseconds(timeoutMilliseconds);
-				seviceControllerObj.Stop();
-				seviceControllerObj.WaitForStatus(ServiceControllerStatus.Stopped, timeoutSeconds);
+				TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
+				serviceController.Stop();
+				serviceController.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
 			}
 			catch(Exception ex) 
 			{
@@ -114,14 +114,14 @@ namespace SelraZo
 			//First do un-install for any prevoius instaltion
 			Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);	
 
-			Process seviceControllerObj=new Process();
+			Process process=new Process();
 			try 
 			{
-				seviceControllerObj.StartInfo.FileName="regsvr32";
-				seviceControllerObj.StartInfo.Arguments="/u /s QuarkFilter.dll";
-				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
-				seviceControllerObj.Start();
-				seviceControllerObj.WaitForExit();
+				process.StartInfo.FileName="regsvr32";
+				process.StartInfo.Arguments="/u /s QuarkFilter.dll";
+				process.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				process.Start();
+				process.WaitForExit();
 			}catch(Exception ex) 
 			{
 				MessageBox.Show(ex.Message, ServiceName);
@@ -129,11 +129,11 @@ namespace SelraZo
 
 			try 
 			{
-				seviceControllerObj.StartInfo.FileName="regsvr32";
-				seviceControllerObj.StartInfo.Arguments="/s QuarkFilter.dll";
-				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
-				seviceControllerObj.Start();
-				seviceControllerObj.WaitForExit();
+				process.StartInfo.FileName="regsvr32";
+				process.StartInfo.Arguments="/s QuarkFilter.dll";
+				process.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				process.Start();
+				process.WaitForExit();
 			}catch(Exception ex) 
 			{
 				MessageBox.Show(ex.Message, ServiceName);
@@ -147,12 +147,12 @@ namespace SelraZo
 			{
 				Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);	
 			
-				Process seviceControllerObj=new Process();
-				seviceControllerObj.StartInfo.FileName="regsvr32";
-				seviceControllerObj.StartInfo.Arguments= " /u /s QuarkFilter.dll";
-				seviceControllerObj.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
-				seviceControllerObj.Start();
-				seviceControllerObj.WaitForExit();
+				Process process=new Process();
+				process.StartInfo.FileName="regsvr32";
+				process.StartInfo.Arguments= " /u /s QuarkFilter.dll";
+				process.StartInfo.WindowStyle=ProcessWindowStyle.Normal;
+				process.Start();
+				process.WaitForExit();
 			}
 			catch(Exception ex) 
 			{
@@ -199,12 +199,12 @@ namespace SelraZo
             {
                 Environment.CurrentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-                Process seviceControllerObj = new Process();
-                seviceControllerObj.StartInfo.FileName = "ConfigureLicense.exe";
-                seviceControllerObj.StartInfo.Arguments = "-n";
-                seviceControllerObj.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                seviceControllerObj.Start();
-                seviceControllerObj.WaitForExit();
+                Process process = new Process();
+                process.StartInfo.FileName = "ConfigureLicense.exe";
+                process.StartInfo.Arguments = "-n";
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                process.Start();
+                process.WaitForExit();
             }
             catch (Exception ex)
             {
