@@ -14,8 +14,7 @@ namespace Common
         /// <returns>byte[]</returns>
         public static byte[] GetBitmapImageSource(string propValue)
         {
-            byte[] thumbnail = Convert.FromBase64String(propValue);
-            return thumbnail;
+            return Convert.FromBase64String(propValue);
         }
 
         /// <summary>
@@ -79,9 +78,9 @@ namespace Common
         /// <returns>CC</returns>
         public static string GetColorCode(int R) 
         {
-            int var = Math.Max(0, Math.Min(R, 255));
+            int value = Math.Max(0, Math.Min(R, 255));
             string digits = "0123456789ABCDEF";
-            return digits.Substring((var - var % 16) / 16, 1) + digits.Substring(var % 16, 1);
+            return digits.Substring((value - value % 16) / 16, 1) + digits.Substring(value % 16, 1);
         }
     }
 }
