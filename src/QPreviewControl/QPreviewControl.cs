@@ -411,7 +411,6 @@ namespace QPreviewControl
         {
             if (sender is ConfigureLicense.UnRegisterProduct)
             {
-                ConfigureLicense.UnRegisterProduct unreg = (ConfigureLicense.UnRegisterProduct)sender;
                 ValidateLicence();
             }
         }
@@ -902,7 +901,7 @@ namespace QPreviewControl
             {
                 WrapPanel wp1;
                 Image imgLayout;
-                TextBlock lblFooter;
+                TextBlock lblLayout;
                 foreach (string info in layoutsList)
                 {
                     wp1 = new WrapPanel();
@@ -915,13 +914,13 @@ namespace QPreviewControl
                     imgLayout.Margin = new Thickness(2);
                     imgLayout.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                    lblFooter = new TextBlock();
-                    lblFooter.Text = info;
-                    lblFooter.MaxWidth = RightPanelWidth;
-                    lblFooter.ToolTip = info;
+                    lblLayout = new TextBlock();
+                    lblLayout.Text = info;
+                    lblLayout.MaxWidth = RightPanelWidth;
+                    lblLayout.ToolTip = info;
                     wp1.Children.Add(imgLayout);
-                    wp1.Children.Add(lblFooter);
-                    lblFooter.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    wp1.Children.Add(lblLayout);
+                    lblLayout.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     DetailsList.Items.Add(wp1);
                 }
             }
