@@ -305,13 +305,13 @@ namespace ConfigureLicense
             }
         }
 
-        private void EnableDisableText(bool p)
+        private void EnableDisableText(bool enable)
         {
-            textBox1.IsEnabled = p;
-            textBox2.IsEnabled = p;
-            textBox3.IsEnabled = p;
-            textBox4.IsEnabled = p;
-            textBox5.IsEnabled = p;
+            textBox1.IsEnabled = enable;
+            textBox2.IsEnabled = enable;
+            textBox3.IsEnabled = enable;
+            textBox4.IsEnabled = enable;
+            textBox5.IsEnabled = enable;
         }
 
 
