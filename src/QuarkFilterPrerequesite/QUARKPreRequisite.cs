@@ -24,7 +24,7 @@ namespace QUARKPreRequsite
                 {
                     Console.WriteLine("32 Bit windows OS detected");
                 }
-                string strProductCode = string.Empty;
+                string strCmdLineToUninstall = string.Empty;
                 string strProdName = "Quark File Search & Indexing";
                 RegistryKey pRK = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("Alrovia");
                 if (pRK != null)
@@ -34,10 +34,10 @@ namespace QUARKPreRequsite
                     if (pRK != null)
                     {
                         if (pRK.GetValue("ProductCode").ToString().Trim().Length > 0)
-                            strProductCode = "msiexec.exe /I" + pRK.GetValue("ProductCode").ToString();
+                            strCmdLineToUninstall = "msiexec.exe /I" + pRK.GetValue("ProductCode").ToString();
                     }
                 }
-                if (strProductCode.Trim().Length == 0)
+                if (strCmdLineToUninstall.Trim().Length == 0)
                 {
                     RegistryKey pInstallerRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("Microsoft").OpenSubKey("Windows").OpenSubKey("CurrentVersion").OpenSubKey("Installer").OpenSubKey("UserData").OpenSubKey("S-1-5-18").OpenSubKey("Products");
                     string[] pArrProductCode = pInstallerRegKey.GetSubKeyNames();
@@ -51,32 +51,32 @@ namespace QUARKPreRequsite
                                 object pUninstallString = pTempRegKey.GetValue("UninstallString");
                                 if (pUninstallString == null)
                                 {
-                                    strProductCode = string.Empty;
+                                    strCmdLineToUninstall = string.Empty;
                                 }
                                 else
                                 {
-                                    strProductCode = pUninstallString.ToString();
+                                    strCmdLineToUninstall = pUninstallString.ToString();
                                 }
                                 i = pArrProductCode.Length;
                             }
                         }
                     }
 
-                    if (strProductCode.Trim().Length == 0)
+                    if (strCmdLineToUninstall.Trim().Length == 0)
                     {
-                        strProductCode = "msiexec.exe /I{65EA5AE5-1FE8-4844-9550-758D226ED359}";
+                        strCmdLineToUninstall = "msiexec.exe /I{65EA5AE5-1FE8-4844-9550-758D226ED359}";
                     }
 
                 }
-                if (strProductCode.Trim().Length > 0)
+                if (strCmdLineToUninstall.Trim().Length > 0)
                 {
                     Console.WriteLine("Another installed version detected");
                     Console.WriteLine("Uninstallation of the installed version inprocess.....");
                     Console.Write("Please wait.....");
 
                     Process pProc = new Process();
-                    string strArg = "/x{" + strProductCode.Split("/".ToCharArray())[1].Split("I{".ToCharArray())[2] + " /qn";
-                    pProc.StartInfo.FileName = strProductCode.Split("/".ToCharArray())[0].Trim();
+                    string strArg = "/x{" + strCmdLineToUninstall.Split("/".ToCharArray())[1].Split("I{".ToCharArray())[2] + " /qn";
+                    pProc.StartInfo.FileName = strCmdLineToUninstall.Split("/".ToCharArray())[0].Trim();
                     pProc.StartInfo.Arguments = strArg;
                     pProc.StartInfo.CreateNoWindow = false;
                     pProc.StartInfo.UseShellExecute = false;
