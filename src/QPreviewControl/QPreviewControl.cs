@@ -459,7 +459,7 @@ namespace QPreviewControl
         private void LoadSettings()
         {
             ImageLoaded.Visibility = Visibility.Hidden;
-            SelectedDetails = global::QPreviewControl.DetailPanel.None;
+            SelectedDetails = DetailPanel.None;
 
             showDetailsPanel = false;
             ResizeDetailsPanel();
@@ -748,7 +748,7 @@ namespace QPreviewControl
 
                     switch (ImageView)
                     {
-                        case global::QPreviewControl.ImageView.FitToWidth:
+                        case ImageView.FitToWidth:
                             width = ImageListWidth * (preview.ActualHeight / preview.ActualWidth);
 
                             if (width > 0)
@@ -760,7 +760,7 @@ namespace QPreviewControl
                                 preview.Image.VerticalAlignment = VerticalAlignment.Center;
                             }
                             break;
-                        case global::QPreviewControl.ImageView.FitToHeight:
+                        case ImageView.FitToHeight:
                             height = ParentWinActualHeight * (preview.ActualWidth / preview.ActualHeight);
 
                             if (height > 0)
@@ -772,13 +772,13 @@ namespace QPreviewControl
                                 preview.Image.HorizontalAlignment = HorizontalAlignment.Center;
                             }
                             break;
-                        case global::QPreviewControl.ImageView.ActualSize:
+                        case ImageView.ActualSize:
                             preview.Image.Height = preview.ActualHeight;
                             preview.Image.Width = preview.ActualWidth;
                             preview.Image.VerticalAlignment = VerticalAlignment.Center;
                             preview.Image.HorizontalAlignment = HorizontalAlignment.Center;
                             break;
-                        case global::QPreviewControl.ImageView.Resize:
+                        case ImageView.Resize:
                             preview.Image.Height = preview.ActualHeight * Scaling;
                             height = preview.ActualWidth * Scaling;
 
@@ -1126,10 +1126,10 @@ namespace QPreviewControl
             imgFitToWidth.Source = imageHelper.FITTO_WIDTH_ICON;
             switch (ImagesView)
             {
-                case global::QPreviewControl.ImageView.FitToHeight:
+                case ImageView.FitToHeight:
                     imgFitToHeight.Source = imageHelper.FITTO_HEIGHT_ICON_SELECTED;
                     break;
-                case global::QPreviewControl.ImageView.FitToWidth:
+                case ImageView.FitToWidth:
                     imgFitToWidth.Source = imageHelper.FITTO_WIDTH_ICON_SELECTED;
                     break;
             }
@@ -1229,7 +1229,7 @@ namespace QPreviewControl
                 preview.Image.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 preview.Image.Margin = new Thickness(3, ((ParentWinActualHeight - preview.Image.Height) / 2) < 10 ? 10 : ((ParentWinActualHeight - preview.Image.Height) / 2), 3, ((ParentWinActualHeight - preview.Image.Height) / 2) < 10 ? 10 : ((ParentWinActualHeight - preview.Image.Height) / 2));
                
-                this.ImageView = global::QPreviewControl.ImageView.Resize;
+                this.ImageView = ImageView.Resize;
                 SelectUnselectToolBarButtons(this.ImageView);
             }
         }
