@@ -54,19 +54,19 @@ namespace QuarkPreviewHandler
             {
                 string path = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache);
                 string ImagePath = System.IO.Path.Combine(path, "QADOVIEW");
-                if (!Directory.Exists("QADOVIEW"))
+                if (!Directory.Exists(ImagePath))
                 {
                     System.IO.Directory.CreateDirectory(ImagePath);
                 }
                 string sourceFilePath = System.IO.Path.Combine(ImagePath, "TempQxp.xml");
 
-                if (System.IO.File.Exists(sourceFilePath))
-                {
-                    System.IO.File.Delete(sourceFilePath);
-                }
-
                 lock (dllLock)
                 {
+                    if (System.IO.File.Exists(sourceFilePath))
+                    {
+                        System.IO.File.Delete(sourceFilePath);
+                    }
+
                     QuarkFileExtract quarkFileExtract = new QuarkFileExtract();
                     int res = quarkFileExtract.FetchQXPInfo(filePath, sourceFilePath);
                     if (res == 0)
