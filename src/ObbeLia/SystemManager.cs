@@ -134,9 +134,9 @@ namespace ObbeLia
 
             Ping p = new Ping();
             Int32 piCount = 0;
+            int index = 0;
             try
             {
-                int index = 0;
                 while (index < strArray.Length)
                 {
                     PingReply reply = p.Send(strArray[index], 100);
@@ -157,9 +157,10 @@ namespace ObbeLia
             }
             catch (Exception exception)
             {
-                flag = false;
+                flag = piCount < index;
                 MessageHelper.ShowMessage(exception.ToString());
             }
+            p.Dispose();
             return flag;
         }
 
