@@ -45,7 +45,7 @@ namespace AlriTo
                     for (int i = 0; i < installedInstalls.Length; i++)
                     {
                         RegistryKey key = reg.OpenSubKey(installedInstalls[i]).OpenSubKey("InstallProperties");
-                        if (key != null && key.GetValue("DisplayName").ToString() == sKeyForApp)
+                        if (key != null && key.GetValue("DisplayName", "").ToString() == sKeyForApp)
                         {
                             object value = key.GetValue("UninstallString");
                             if (value == null)
