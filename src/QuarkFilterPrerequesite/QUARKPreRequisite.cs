@@ -46,7 +46,7 @@ namespace QUARKPreRequsite
                         RegistryKey pTempRegKey = pInstallerRegKey.OpenSubKey(pArrProductCode[i]).OpenSubKey("InstallProperties");
                         if (pTempRegKey != null)
                         {
-                            if (pTempRegKey.GetValue("DisplayName").ToString() == strProdName)
+                            if (pTempRegKey.GetValue("DisplayName", "").ToString() == strProdName)
                             {
                                 object pUninstallString = pTempRegKey.GetValue("UninstallString");
                                 if (pUninstallString == null)
