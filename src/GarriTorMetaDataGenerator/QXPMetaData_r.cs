@@ -1988,7 +1988,7 @@ internal partial class Module1 {
         {
             do
             {
-                num2[num3] = (ushort)orig[num3];
+                num2[num3] = (ushort)(byte)orig[num3];
                 num3 = num3 + 1;
             }
             while (num3 < intPtr);
